@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ToolsManager : MonoBehaviour
+{
+	void Start ()
+	{
+	
+	}
+	
+	void Update ()
+	{
+	
+	}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class tk2d_ColliderCreate : MonoBehaviour
+{
+}
