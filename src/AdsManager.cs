@@ -258,3 +258,144 @@ public class VideoReward : MonoBehaviour
 	{
 	}
 }
+
+/// <summary>
+/// 広告の管理。シーン遷移でも消えず、各広告スロットを準備して表示・非表示を振り分ける。
+/// </summary>
+public class AdsManager : MonoBehaviour
+{
+	//　バナー表示位置
+	public enum adPosition
+	{
+		TOP_CENTER,
+		BOTTOM_CENTER,
+	}
+
+	//　端末情報
+	[System.Serializable]
+	public class AdsDeviceInfo
+	{
+		public float fWDIP;			//　dp換算比率
+		public int iWDensity;		//　横幅(dp)
+		public float fRatioCalc;	//　320dp基準の比率
+	}
+
+	//　広告設定の取得先
+	[System.Serializable]
+	public class AdsWWWInfo
+	{
+		public string URL;
+		public string Ver;
+		public string Setting;
+		public bool bModeDev;
+		public float fTimeOut = 10f;
+	}
+
+	[System.Serializable]
+	public class AdsBanner { public AdsManagerBanner gcAdsBanner; }
+	[System.Serializable]
+	public class AdsIcon { public AdsManagerIcon gcAdsIcon; }
+	[System.Serializable]
+	public class AdsInters { public AdsManagerInters gcAdsInters; }
+	[System.Serializable]
+	public class AdsVideo { public AdsManagerVideo gcAdsVideo; }
+	[System.Serializable]
+	public class AdsWall { public AdsManagerWall gcAdsWall; }
+
+	public static AdsManager instance;
+
+	[HideInInspector]
+	public AdsDeviceInfo C_AdsDeviceInfo = new AdsDeviceInfo();
+	public AdsWWWInfo C_AdsWWWInfo = new AdsWWWInfo();
+	[HideInInspector]
+	public bool bBannerFit = false;
+
+	public int iBannerNumInspector;
+	public AdsBanner[] CArr_AdsBanner = new AdsBanner[0];
+	public AdsIcon[] CArr_AdsIcon = new AdsIcon[0];
+	public AdsInters C_AdsInters = new AdsInters();
+	public AdsVideo C_AdsVideo = new AdsVideo();
+	public AdsWall C_AdsWall = new AdsWall();
+
+	void Awake()
+	{
+		instance = this;
+		DontDestroyOnLoad(gameObject);
+
+		//　端末の画面幅をdpで取得
+		C_AdsDeviceInfo.fWDIP = Screen.dpi / 160f;
+		C_AdsDeviceInfo.iWDensity = (int)(Screen.width / C_AdsDeviceInfo.fWDIP);
+		C_AdsDeviceInfo.fRatioCalc = C_AdsDeviceInfo.iWDensity / 320f;
+	}
+
+	void Start()
+	{
+		//　サーバから広告設定を取得し、終わったらAdAwake
+		GetComponent<AdsWWW>().WWWConnectStart();
+	}
+
+	//　各広告の準備
+	public void AdAwake()
+	{
+		for (int i = 0; i < iBannerNumInspector; i++)
+		{
+			CArr_AdsBanner[i].gcAdsBanner.AwakeBanner();
+		}
+		foreach (AdsIcon C_AdsIcon in CArr_AdsIcon)
+		{
+			C_AdsIcon.gcAdsIcon.AwakeIcon();
+		}
+		C_AdsInters.gcAdsInters.AwakeInters();
+		C_AdsVideo.gcAdsVideo.AwakeVideo();
+	}
+
+	//　バナー表示（1～）
+	public void ctrlShowBanner(int iNum, bool bShow)
+	{
+		if (bShow)
+			CArr_AdsBanner[iNum - 1].gcAdsBanner.setDispersion();
+		else
+			CArr_AdsBanner[iNum - 1].gcAdsBanner.setHide();
+	}
+
+	//　指定位置のバナー表示
+	public void ctrlShowBanner(adPosition E_Position, bool bShow)
+	{
+		AdsDataClass.enumAdsPosH E_AdsPosH = E_Position == adPosition.TOP_CENTER ? AdsDataClass.enumAdsPosH.TOP : AdsDataClass.enumAdsPosH.BOTTOM;
+		for (int i = 0; i < iBannerNumInspector; i++)
+		{
+			if (CArr_AdsBanner[i].gcAdsBanner.C_AdsDataBanner.E_AdsPosH == E_AdsPosH)
+			{
+				ctrlShowBanner(i + 1, bShow);
+				return;
+			}
+		}
+	}
+
+	//　アイコン表示（1～）
+	public void ctrlShowIcon(int iNum, bool bShow)
+	{
+		if (bShow)
+			CArr_AdsIcon[iNum - 1].gcAdsIcon.setDispersion();
+		else
+			CArr_AdsIcon[iNum - 1].gcAdsIcon.setHide();
+	}
+
+	//　挿入広告表示
+	public void ctrlShowInters(bool bFrequency, float fInterval)
+	{
+		C_AdsInters.gcAdsInters.setDispersion(bFrequency, fInterval);
+	}
+
+	//　動画広告表示
+	public void ctrlShowVideo(int iTarget)
+	{
+		C_AdsVideo.gcAdsVideo.showExecUnityAds(iTarget);
+	}
+
+	//　ウォール広告表示
+	public void ctrlShowWall()
+	{
+		C_AdsWall.gcAdsWall.setShow();
+	}
+}

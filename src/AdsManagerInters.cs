@@ -46,12 +46,13 @@ public class AdsManagerInters : MonoBehaviour
                 //　処理終了
                 bUpdateExec = true;
 
-                //　画面表示フラグ
-                C_AdsDataInters.bOnDisp = true;
-
                 //　Zucks
                 if (C_AdsDataInters.bUseZucks == true)
+                {
+                    //　画面表示フラグ
+                    C_AdsDataInters.bOnDisp = true;
                 	StartCoroutine(scSetShow("Zucks" , 0.0f));
+                }
 				else
 					setDispersion(false, 0.0f);
 

@@ -11,7 +11,7 @@ public class NGUI_Render : MonoBehaviour {
 
 	void Awake () {
 		//何もしない
-		if(RenderType == EnumRenderType.None) return;
+		if(RenderType == EnumRenderType.DoesNotControl) return;
 		
 		changeRender();
 		// renderer is the older component shortcut; accessing material makes a per-object copy.

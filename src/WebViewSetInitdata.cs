@@ -9,7 +9,7 @@ public class WebViewSetInitdata : MonoBehaviour {
 
 	// WebView初期化シーン
 	[SerializeField] private string[] SetWebViewSceneName;
-	private bool WebView_Use;
+	private static bool WebView_Use;
 
 	//==============================
 	//	呼び出し時判定処理
