@@ -24,6 +24,9 @@ namespace NendUnityPlugin.AD
 		public Margin margin = new Margin();
 		public bool isShown { get; private set; }
 
+		// The native ad view does not belong to a scene.
+		void Awake() { DontDestroyOnLoad(this); }
+
 		public void Show() { isShown = true; Engine.Print(GetType().Name + " Show " + Describe()); }
 		public void Hide() { if (isShown) Engine.Print(GetType().Name + " Hide"); isShown = false; }
 		protected virtual string Describe() { return ""; }
@@ -83,7 +86,7 @@ namespace NendUnityPlugin.AD
 		public event EventHandler<NendAdInterstitialShowEventArgs> AdShown;
 		public event EventHandler<NendAdInterstitialClickEventArgs> AdClicked;
 
-		void Awake() { Instance = this; }
+		void Awake() { Instance = this; DontDestroyOnLoad(this); }
 
 		public void Load(string apiKey, string spotId)
 		{

@@ -87,7 +87,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
 			m_Components.Add(c);
-			if (Engine.s_Building) Engine.Call(c, "Reset");
+			if (Engine.s_Building) { Engine.Normalize(c, 0); Engine.Call(c, "Reset"); }
 			else if (m_Live && activeInHierarchy) Engine.Awaken(c);
 			return c;
 		}
@@ -286,6 +286,8 @@ namespace UnityEngine
 			return s_Objects.LastOrDefault(go => !go.m_Destroyed && go.name == name && go.activeInHierarchy);
 		}
 		public static List<GameObject> LiveObjects() { return s_Objects.Where(go => !go.m_Destroyed).ToList(); }
+		/// <summary>The live root objects that the next scene change destroys.</summary>
+		public static List<GameObject> SceneRoots() { return LiveObjects().Where(go => go.transform.parent == null && !go.m_Keep).ToList(); }
 
 		public static void HoldKey(KeyCode key) { s_Keys.Add(key); }
 
@@ -433,7 +435,13 @@ namespace UnityEngine
 			MethodInfo m = Method(c.GetType(), name, args.Length);
 			if (m == null) return null;
 			try { return m.Invoke(c, m.GetParameters().Length == 0 ? null : args); }
-			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); return null; }
+			catch (TargetInvocationException e)
+			{
+				// As in the engine, a script's exception is logged and the frame goes on.
+				Exception inner = e.InnerException;
+				Debug.LogError(inner.GetType().Name + ": " + inner.Message + "\n" + inner.StackTrace);
+				return null;
+			}
 		}
 
 		internal static void Send(GameObject go, string name, bool hasArg, object arg)
@@ -507,15 +515,46 @@ namespace UnityEngine
 
 		static readonly object Skip = new object();
 
+		static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && (f.IsPublic || f.IsDefined(typeof(SerializeField), false))
+						&& !(f.FieldType.IsArray && f.FieldType.GetArrayRank() != 1))
+						yield return f;
+		}
+
+		static bool IsSerializableClass(Type t)
+		{
+			return t.IsClass && !typeof(Object).IsAssignableFrom(t) && !typeof(Delegate).IsAssignableFrom(t) && t.IsDefined(typeof(SerializableAttribute), false);
+		}
+
+		/// <summary>As the editor's serializer: no serialized string, array, list or nested class is left null.</summary>
+		internal static void Normalize(object o, int depth)
+		{
+			foreach (FieldInfo f in SerializedFields(o.GetType()))
+			{
+				Type t = f.FieldType;
+				object v = f.GetValue(o);
+				if (v == null)
+				{
+					if (t == typeof(string)) v = "";
+					else if (t.IsArray) v = Array.CreateInstance(t.GetElementType(), 0);
+					else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(t);
+					else if (depth < 7 && IsSerializableClass(t) && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null) v = Activator.CreateInstance(t, true);
+					f.SetValue(o, v);
+				}
+				if (v != null && depth < 7 && IsSerializableClass(t)) Normalize(v, depth + 1);
+			}
+		}
+
 		static void CopyFields(object src, object dst, Dictionary<object, object> map)
 		{
-			for (Type t = src.GetType(); t != null && t != typeof(object); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false))) continue;
-					object v = CopyValue(f.GetValue(src), map);
-					if (v != Skip) f.SetValue(dst, v);
-				}
+			foreach (FieldInfo f in SerializedFields(src.GetType()))
+			{
+				object v = CopyValue(f.GetValue(src), map);
+				if (v != Skip) f.SetValue(dst, v);
+			}
 		}
 
 		static object CopyValue(object v, Dictionary<object, object> map)
@@ -536,7 +575,7 @@ namespace UnityEngine
 				foreach (object item in (IList)v) copy.Add(CopyValue(item, map));
 				return copy;
 			}
-			if (!t.IsDefined(typeof(SerializableAttribute), false) || v is Delegate) return Skip;
+			if (!IsSerializableClass(t)) return Skip;
 			object nested = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
 				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			CopyFields(v, nested, map);
