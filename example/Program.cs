@@ -1,7 +1,7 @@
 // The start: does the engine's part and no more. It builds the game (Scenes), loads SceneTop, runs
 // frames, and reads one command a line from standard input:
 //   click NAME | key KEYCODE | wait SECONDS | show | page URL | pause | resume | quit
-// Options: --width N --height N --dpi N --seed N --save DIR --ads URL --webview URL
+// Options: --width N --height N --dpi N --seed N --save DIR --ads URL --webview URL --video RESULT
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -23,6 +23,7 @@ public static class Program
 				case "--save": settings.SaveFolder = System.IO.Path.GetFullPath(value); break;
 				case "--ads": settings.AdsURL = value.EndsWith("/") ? value : value + "/"; break;
 				case "--webview": settings.WebViewURL = value; break;
+				case "--video": UnityEngine.Advertisements.Advertisement.Result = (UnityEngine.Advertisements.ShowResult)Enum.Parse(typeof(UnityEngine.Advertisements.ShowResult), value, true); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return 2;
 			}
 		}
