@@ -52,7 +52,17 @@ public static class Play
 		foreach (KeyValuePair<FieldInfo, object> pair in s_Statics) pair.Key.SetValue(null, pair.Value);
 	}
 
-	public static void Wait(float seconds) { Engine.Run(seconds); }
+	public static void Wait(float seconds)
+	{
+		Engine.Run(seconds);
+		NoScriptErrors();
+	}
+
+	/// <summary>The engine logs a script's exception and goes on; a test does not.</summary>
+	static void NoScriptErrors()
+	{
+		Assert.DoesNotContain(Engine.Log, l => l.StartsWith("ERROR: ") && l.Contains("Exception"));
+	}
 
 	public static void Click(string name)
 	{
@@ -60,6 +70,7 @@ public static class Play
 		Assert.True(go != null, "no active object " + name);
 		go.SendMessage("OnClick");
 		Engine.Step();
+		NoScriptErrors();
 	}
 
 	public static void Key(KeyCode key)
