@@ -29,7 +29,7 @@ public class NGUI_Render : MonoBehaviour {
 		if(RenderType == EnumRenderType.Flomt) {
 			RenderQueue = 4000;
 		} else {
-			// Any type other than Flomt, including types other than None, gives -4000.
+			// Any type other than Flomt, including types other than DoesNotControl, gives -4000.
 			RenderQueue = -4000;
 		}
 	}

@@ -151,11 +151,6 @@ namespace UnityEngine
 			foreach (Coroutine r in Engine.s_Routines)
 				if (r.m_Owner == this && r.m_Name == methodName) r.m_Done = true;
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine r in Engine.s_Routines)
-				if (r.m_Owner == this) r.m_Done = true;
-		}
 		public void Invoke(string methodName, float time)
 		{
 			Engine.s_Invokes.Add(new Engine.Pending { owner = this, method = methodName, at = Time.time + time });
@@ -190,7 +185,6 @@ namespace UnityEngine
 		}
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
-		public Transform root { get { return m_Parent == null ? this : m_Parent.root; } }
 	}
 
 	/// <summary>A running coroutine; yielding one waits until it has finished.</summary>

@@ -113,7 +113,7 @@ namespace UnityEngine
 		public static float dpi { get; set; } = 320f;
 	}
 
-	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Home = 278, Menu = 319 }
+	public enum KeyCode { None = 0, Escape = 27, Home = 278, Menu = 319 }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -160,12 +160,9 @@ namespace UnityEngine
 
 		static string Get(string key, string type) { string v; return Values.TryGetValue(key, out v) && v.StartsWith(type) ? v.Substring(2) : null; }
 		public static int GetInt(string key, int defaultValue = 0) { string v = Get(key, "i:"); return v == null ? defaultValue : int.Parse(v); }
-		public static float GetFloat(string key, float defaultValue = 0f) { string v = Get(key, "f:"); return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, "s:") ?? defaultValue; }
 		public static void SetInt(string key, int value) { Values[key] = "i:" + value; }
-		public static void SetFloat(string key, float value) { Values[key] = "f:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
 		public static void SetString(string key, string value) { Values[key] = "s:" + value; }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void Save()
 		{
