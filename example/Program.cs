@@ -42,7 +42,7 @@ public static class Program
 				case "click":
 					GameObject target = Engine.Find(argument);
 					if (target == null) Console.WriteLine("no active object named " + argument);
-					else target.SendMessage("OnClick");
+					else Scenes.Tap(target);
 					Engine.Step();
 					break;
 				case "key":

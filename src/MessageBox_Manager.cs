@@ -173,6 +173,7 @@ public class MessageBox_Manager : MonoBehaviour {
 			ViewTextAnimation_End();
 		} else {
 			// Started by name so that StopCoroutine with the same string can end it.
+			StopCoroutine ("IE_TextAnimation");
 			StartCoroutine ("IE_TextAnimation");
 		}
 	}

@@ -166,6 +166,9 @@ public class AdsWebJobTests
 		int mark = Play.Mark;
 		Play.Click("VideoButton");
 		Assert.Equal(new[] { "PlayOneShot SE_Button", "UnityAds Show default -> Finished", "strUseZoneName => " }, Play.Since(mark));
+		Play.Click("PlayVideoButton");
+		Assert.False(Play.Active("CM_A") || Play.Active("CM_B"));
+		Assert.Equal(2, Play.Count("strUseZoneName => ", mark));
 
 		BtnActController.ButtonPushFlag(false);
 		AdsManager.instance.ctrlShowVideo(1);

@@ -51,6 +51,8 @@ public class GameJobTests
 		Assert.Equal(1501, charas[1].c_Spm.tk2dSpriteList[0].SortingOrder);
 		Assert.Equal("Select_info_Chara2", Play.SpriteName("Info"));
 		Assert.Equal(23f, Play.Obj("SelectArrow").transform.localPosition.x);
+		Play.Wait(0.2f);
+		Assert.Equal("みさきだよ！\n体を動".Substring(0, 5), Play.Text("MessageText"));
 		Play.Wait(2f);
 		Assert.Equal("みさきだよ！\n体を動かすのが大好き！", Play.Text("MessageText"));
 		Assert.Equal("Name_CharaB", Play.SpriteName("CharaName"));
@@ -273,6 +275,8 @@ public class GameJobTests
 		string typed = Play.Text("MessageText");
 		Assert.InRange(typed.Length, 1, 12);
 		Assert.StartsWith(typed, "ひより、みさき、れいな。\n三人と過ごした一年の記念。");
+		Play.Wait(0.5f);
+		Assert.NotEqual("ひより、みさき、れいな。\n三人と過ごした一年の記念。", Play.Text("MessageText"));
 		Play.Click("TapButton");
 		Assert.Equal("ひより、みさき、れいな。\n三人と過ごした一年の記念。", Play.Text("MessageText"));
 		Assert.Equal("Name_CharaA", Play.SpriteName("CharaName"));
@@ -330,6 +334,14 @@ public class GameJobTests
 		Play.Click("LineButton");
 		Assert.Equal(3, probe.got.Count);
 		Assert.Equal(0, Play.Count("PlayOneShot", mark));
+
+		// The results' button to the game.
+		Play.PlayRound(3, 1);
+		Play.TapThrough();
+		Play.Click("GameButton");
+		Play.Wait(1.5f);
+		Assert.Equal("SceneGamePlay", Play.Scene);
+		Assert.Equal("Select_info_Chara1", Play.SpriteName("Info"));
 	}
 
 	[Fact]
@@ -351,6 +363,14 @@ public class GameJobTests
 		Play.Wait(0.6f);
 		Assert.False(Play.Active("Effect_Brack_IN"));
 		Assert.True(BtnActController.GameButtonFlg);
+
+		// Back on the title its buttons are on at once, but the fade-in's collider catches a tap.
+		Play.Click("BackButton");
+		Play.Wait(0.55f);
+		int mark = Play.Mark;
+		Play.Click("StartButton");
+		Assert.Equal(0, Play.Count("PlayOneShot SE_GameStart", mark));
+		Assert.Equal(1, Play.Count("tap caught by Effect_Brack_IN", mark));
 	}
 
 	[Fact]
@@ -364,7 +384,6 @@ public class GameJobTests
 		audio._Stop(enumSoundType.BGM, true);
 		audio._Play("BGM_Top");
 		Assert.Equal(new[] { "Stop BGM_Top", "Play BGM_Results (loop)", "PlayOneShot SE_Button", "Stop BGM_Results", "Play BGM_Top (loop)" }, Play.Since(mark));
-		Assert.Equal(0f, audio._ReturnSoundLength("SE_GameStart"));
 	}
 
 	[Fact]

@@ -68,7 +68,7 @@ public static class Play
 	{
 		GameObject go = Engine.Find(name);
 		Assert.True(go != null, "no active object " + name);
-		go.SendMessage("OnClick");
+		Scenes.Tap(go);
 		Engine.Step();
 		NoScriptErrors();
 	}

@@ -464,7 +464,14 @@ namespace UnityEngine
 		static void Advance(Coroutine r)
 		{
 			if (r.m_Done) return;
-			if (!r.m_Routine.MoveNext()) { r.m_Done = true; return; }
+			try { if (!r.m_Routine.MoveNext()) { r.m_Done = true; return; } }
+			catch (Exception e)
+			{
+				// As in the engine, the exception is logged and ends this coroutine only.
+				Debug.LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
+				r.m_Done = true;
+				return;
+			}
 			r.m_Wait = r.m_Routine.Current;
 			r.m_Frame = s_Frame;
 			if (r.m_Wait is WaitForSeconds w) r.m_Until = Time.time + w.m_Seconds;

@@ -205,16 +205,17 @@ namespace UnityEngine
 
 		/// <summary>While the answer is on its way, each look waits up to one frame of real time.</summary>
 		public bool isDone { get { ((IAsyncResult)m_Task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(Engine.FrameTime)); return m_Task.IsCompleted; } }
+		/// <summary>As in the engine, error, bytes and text wait until the download has finished.</summary>
 		public string error
 		{
 			get
 			{
-				if (!m_Task.IsCompleted) return null;
+				((IAsyncResult)m_Task).AsyncWaitHandle.WaitOne();
 				if (m_Task.IsFaulted) return m_Task.Exception.GetBaseException().Message;
 				return m_Task.Result == null ? "Couldn't open " + url : null;
 			}
 		}
-		public byte[] bytes { get { return isDone && error == null ? m_Task.Result : new byte[0]; } }
+		public byte[] bytes { get { return error == null ? m_Task.Result : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes).TrimStart('\uFEFF'); } }
 
 		public static string EscapeURL(string s) { return System.Web.HttpUtility.UrlEncode(s); }
