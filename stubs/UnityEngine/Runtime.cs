@@ -212,6 +212,7 @@ namespace UnityEngine
 			{
 				((IAsyncResult)m_Task).AsyncWaitHandle.WaitOne();
 				if (m_Task.IsFaulted) return m_Task.Exception.GetBaseException().Message;
+				if (m_Task.IsCanceled) return "Request canceled: " + url;
 				return m_Task.Result == null ? "Couldn't open " + url : null;
 			}
 		}
