@@ -32,7 +32,7 @@ public class AdsWWW : MonoBehaviour
     private IEnumerator ResponceCheckForTimeOutWWW(WWW www, float fTimeOut)
     {
         // Waits until the request is done or fTimeOut seconds of scaled game time pass. On timeout
-        // the request is left as is and callers read its error and text.
+        // the request is left unfinished, and callers count it as failed.
         float fRequestTime = Time.time;
 
         while (!www.isDone)
@@ -98,7 +98,7 @@ public class AdsWWW : MonoBehaviour
 		bool bFileLoad = false;
 
 		yield return StartCoroutine(ResponceCheckForTimeOutWWW(wwwVer, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
-		if (wwwVer.error != null)
+		if (!wwwVer.isDone || wwwVer.error != null)
 		{
 			if (bDebugLog)
 				Debug.Log("Ver Connect Failded");
@@ -168,7 +168,7 @@ public class AdsWWW : MonoBehaviour
 			WWW www = new WWW(AdsManager.instance.C_AdsWWWInfo.URL + AdsManager.instance.C_AdsWWWInfo.Setting);
 
 			yield return StartCoroutine(ResponceCheckForTimeOutWWW(www, AdsManager.instance.C_AdsWWWInfo.fTimeOut));
-			if (www.error != null)
+			if (!www.isDone || www.error != null)
 			{
 				if (bDebugLog)
 					Debug.Log("Json Connect Failed");
@@ -188,12 +188,16 @@ public class AdsWWW : MonoBehaviour
 			if (bDebugLog)
 				Debug.Log(strAdsParse);
 
-			// The version is stored only after the new file is written.
-			if (AdsManager.instance.C_AdsWWWInfo.bModeDev)
-				PlayerPrefs.SetInt("AdsVer_AndroidDev", int.Parse(wwwVer.text));
-			else
-				PlayerPrefs.SetInt("AdsVer_AndroidPub", int.Parse(wwwVer.text));
-			PlayerPrefs.Save();
+			// The version is stored only after the new file is written, and only when the version
+			// check answered.
+			if (wwwVer.isDone && wwwVer.error == null)
+			{
+				if (AdsManager.instance.C_AdsWWWInfo.bModeDev)
+					PlayerPrefs.SetInt("AdsVer_AndroidDev", int.Parse(wwwVer.text));
+				else
+					PlayerPrefs.SetInt("AdsVer_AndroidPub", int.Parse(wwwVer.text));
+				PlayerPrefs.Save();
+			}
 		}
 
 		// Expects a JSON array of WWWAdsData.

@@ -55,6 +55,7 @@ public class CharaSelect_Main : MonoBehaviour
         App_MainManager.Instance.CSVLoad(4);
 
         NowSelectNo = 1;
+        ButtonEvCount = 0;
         MaxChara = App_MainManager.Instance.C_AnimationChara.Length;
 
         CharaSelect_DataSet(NowSelectNo);

@@ -306,7 +306,7 @@ public class WebViewManager : MonoBehaviour {
 
 		while (!www.isDone){
 			// Stops waiting after fTimeOut seconds even if the request has not finished; the
-			// caller then reads whatever state it has.
+			// caller then counts it as failed.
 			if (Time.time - fRequestTime < fTimeOut){
 				yield return null;
 			}else{
@@ -343,7 +343,7 @@ public class WebViewManager : MonoBehaviour {
 		
 		yield return StartCoroutine (ResponceCheckForTimeOutWWW(www,fConnectWaitTime));
 		
-		if ( www.error != null ){
+		if ( !www.isDone || www.error != null ){
 			// 失敗デバッグ
 			if(bDebugLog){
 				Debug.Log ("WebView Connect Failed");

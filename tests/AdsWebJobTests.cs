@@ -2,6 +2,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -33,6 +37,30 @@ public class AdsWebJobTests
 			+ "{\"adType\":\"inters\",\"frequency\":3,\"interval\":1.5,\"rateNend\":2,\"rateZucks\":0,\"rateIm\":1}]");
 	}
 
+	/// <summary>A local ad settings address whose file under the folder "slow/" answers a minute late.</summary>
+	static TcpListener SlowAds(string slow)
+	{
+		TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+		server.Start();
+		Task.Run(async () =>
+		{
+			while (true)
+			{
+				TcpClient client = await server.AcceptTcpClientAsync();
+				_ = Task.Run(async () =>
+				{
+					byte[] buffer = new byte[4096];
+					string request = Encoding.ASCII.GetString(buffer, 0, await client.GetStream().ReadAsync(buffer));
+					string body = request.Contains("AdsVer.txt") ? "7" : "[{\"adType\":\"banner\",\"number\":1,\"switchTime\":12}]";
+					if (request.Contains("slow/" + slow)) await Task.Delay(60000);
+					await client.GetStream().WriteAsync(Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n" + body));
+					client.Close();
+				});
+			}
+		});
+		return server;
+	}
+
 	[Fact]
 	public void Job14_AdSettingsAreDownloadedCachedAndApplied()
 	{
@@ -56,10 +84,28 @@ public class AdsWebJobTests
 		Play.Start(settings: new GameSettings { AdsURL = "file://" + dir + "/" }, keepSave: true);
 		Assert.Equal(99f, Banner(1).fSwitchTime);
 
+		// No version answer, a stored version and no cache: the settings are downloaded, the version kept.
+		File.Delete(Path.Combine(dir, "AdsVer.txt"));
+		File.Delete(Path.Combine(Application.temporaryCachePath, "AdsSetting.json"));
+		Play.Start(settings: new GameSettings { AdsURL = "file://" + dir + "/" }, keepSave: true);
+		Assert.Equal(99f, Banner(1).fSwitchTime);
+		Assert.Equal(4, PlayerPrefs.GetInt("AdsVer_AndroidPub"));
+
 		Play.Start(settings: new GameSettings { AdsURL = "file://" + dir + "/missing/" });
 		Assert.Equal(30f, Banner(1).fSwitchTime);
 		Assert.Equal(2, Banner(1).iRateNend);
 		Assert.True(Inters.bUseNend);
+
+		// An answer later than the 10 s timeout, of the version or of the settings, counts as none.
+		foreach (string slow in new[] { "AdsVer.txt", "AdsSetting.json" })
+		{
+			TcpListener server = SlowAds(slow);
+			Play.Start(settings: new GameSettings { AdsURL = "http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/slow/" });
+			Play.Wait(9.5f);
+			server.Stop();
+			Assert.Equal(30f, Banner(1).fSwitchTime);
+			Assert.Equal(0, PlayerPrefs.GetInt("AdsVer_AndroidPub"));
+		}
 	}
 
 	[Fact]
@@ -196,6 +242,8 @@ public class AdsWebJobTests
 	[Fact]
 	public void Job20_WebViewShowsGuidesFollowsLinksAndUnloads()
 	{
+		UniWebViewEdgeInsets none = null;
+		Assert.True(none == null && null != new UniWebViewEdgeInsets(0, 0, 0, 0));
 		Play.Start();
 		Assert.Contains(Engine.Log, l => l.StartsWith("WebView Load file://") && !l.Contains("failed"));
 		int mark = Play.Mark;

@@ -110,6 +110,7 @@ public class PartJobTests
 		Assert.Equal(1.2f, MyMethod.FloatRoundDown(1.25f, 1));
 		Assert.Equal(-1.3f, MyMethod.FloatRoundDown(-1.25f, 1));
 		Assert.Equal(6f, MyMethod.GreatestCommonDivisor(12, 18));
+		Assert.Equal(5f, MyMethod.GreatestCommonDivisor(0, 5));
 		Assert.Equal("A\nB", MyMethod._TextReplacement("A@B"));
 		Assert.Equal(new[] { "A", "B" }, MyCSVLoad._TextSplit("A#B"));
 		Assert.Equal(new[] { "AB" }, MyCSVLoad._TextSplit("AB"));
@@ -119,7 +120,7 @@ public class PartJobTests
 		Assert.Equal("", grid[2, 1]);
 		Assert.Equal("-3", grid[2, 2]);
 		Assert.Equal(2, MyCSVLoad._SearchGyou_ReturnIndex(grid, 0, "Q2"));
-		Assert.Equal(-1, MyCSVLoad._SearchGyou_ReturnIndex(grid, 0, "last"));
+		Assert.Equal("row", grid[3, 1]);
 		Assert.Equal(2, MyCSVLoad._SearchRetu_ReturnIndex(grid, 1, "5"));
 
 		Play.Start();

@@ -294,6 +294,8 @@ namespace MyLibrary {
                 DataB = iIndex;    //　比較値Bに保管した値を代入
             }
             float iCalc;      //計算用変数
+            //　比較値Bが0の場合は比較値Aが最大公約数（0での剰余はNaNになり終わらないため）
+            if (DataB == 0) return DataA;
             // Euclid's algorithm on floats. For 12 and 18: they are swapped to 18 and 12, 18 % 12
             // = 6, then 12 % 6 = 0, so 6 is returned.
             while ((iCalc = DataA % DataB) != 0)
@@ -350,7 +352,7 @@ namespace MyLibrary {
         public static void _setLocalRotate(ref GameObject goObj, Vector3 v3Rotate)
         {
             //　回転の角度を指定値に
-            goObj.transform.rotation = Quaternion.Euler(v3Rotate);
+            goObj.transform.localRotation = Quaternion.Euler(v3Rotate);
         }
 
         /// <summary>

@@ -37,11 +37,11 @@ namespace MyLibrary_CSVLoad
                 SplitCsvLine(lines[0]);
                 width = Mathf.Max(width, row.Length); //一番大きい値
             }
-            // The grid has two more rows than the loop fills, and the last split line is skipped,
-            // so a file must end with a newline or its final row is lost. For "a\nb\n", lines are
-            // {"a","b",""}; rows 0–1 are filled and rows 2–3 stay null.
+            // The grid has one more row than the split lines. An empty line (the one after a final
+            // newline) fills no cells, so for "a\nb\n", lines are {"a","b",""}; rows 0–1 are
+            // filled and rows 2–3 stay null, and "a\nb" fills the same rows.
             string[,] grid = new string[lines.Length + 1, width]; //ここ、長さ1っつ足してます
-            for (int y = 0; y < lines.Length - 1; y++) //ここもマイナス１
+            for (int y = 0; y < lines.Length; y++)
             {
                 string[] row =
                 SplitCsvLine(lines[y]);

@@ -171,7 +171,7 @@ namespace UnityEngine
 		internal readonly List<Transform> m_Children = new List<Transform>();
 		public Vector3 localPosition;
 		public Vector3 localScale = Vector3.one;
-		public Quaternion rotation = Quaternion.identity;
+		public Quaternion localRotation = Quaternion.identity;
 
 		public Transform parent
 		{
@@ -501,7 +501,7 @@ namespace UnityEngine
 			Transform st = src.transform, dt = dst.transform;
 			map[st] = dt;
 			dt.parent = parent;
-			dt.localPosition = st.localPosition; dt.localScale = st.localScale; dt.rotation = st.rotation;
+			dt.localPosition = st.localPosition; dt.localScale = st.localScale; dt.localRotation = st.localRotation;
 			foreach (Component c in src.m_Components)
 			{
 				if (c is Transform || c.m_Destroyed) continue;
