@@ -214,7 +214,7 @@ public class AdsWWW : MonoBehaviour
 				// バナー
 				case "banner":
 					// 番号
-					iNum = (int)C_adsData.number;
+					iNum = C_adsData.number;
 					// バナー
 					if (iNum <= AdsManager.instance.iBannerNumInspector)
 					{

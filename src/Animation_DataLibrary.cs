@@ -103,7 +103,7 @@ public class Animation_DataLibrary : MonoBehaviour
 
 	private EnumCharaType Random_CharaChange()
 	{
-		EnumCharaType ReturnType = (EnumCharaType)EnumCharaType.Nolmal_1;
+		EnumCharaType ReturnType = EnumCharaType.Nolmal_1;
 		// Integer Random.Range excludes the upper bound, so iRan is 1 to 4 and picks Nolmal_1 to
 		// Nolmal_4 evenly.
 		int iRan = Random.Range(1, 5);
@@ -111,22 +111,22 @@ public class Animation_DataLibrary : MonoBehaviour
 		switch (iRan)
 		{
 			case 1:
-				ReturnType = (EnumCharaType)EnumCharaType.Nolmal_1;
+				ReturnType = EnumCharaType.Nolmal_1;
 				break;
 			case 2:
-				ReturnType = (EnumCharaType)EnumCharaType.Nolmal_2;
+				ReturnType = EnumCharaType.Nolmal_2;
 				break;
 			case 3:
-				ReturnType = (EnumCharaType)EnumCharaType.Nolmal_3;
+				ReturnType = EnumCharaType.Nolmal_3;
 				break;
 			case 4:
-				ReturnType = (EnumCharaType)EnumCharaType.Nolmal_4;
+				ReturnType = EnumCharaType.Nolmal_4;
 				break;
 			case 5:
-				ReturnType = (EnumCharaType)EnumCharaType.Nolmal_5;
+				ReturnType = EnumCharaType.Nolmal_5;
 				break;
 			case 6:
-				ReturnType = (EnumCharaType)EnumCharaType.Nolmal_6;
+				ReturnType = EnumCharaType.Nolmal_6;
 				break;
 		}
 

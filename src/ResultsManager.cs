@@ -89,7 +89,6 @@ public class ResultsManager : GameManager {
 
 		string strCSVCode;
 		int iSearchRowCount;
-		string defaultString = "00000";
 
 		iChara	= App_MainManager.Instance._CharacterNo;
 		iText	= App_MainManager.Instance._GalleryNo;
@@ -222,7 +221,7 @@ public class ResultsManager : GameManager {
 		}
 
 		// Only one axis is tweened; scrolltype picks whether X or Y is used.
-		if ((int)scrolltype == (int)ScrollType.Horizontal) {
+		if (scrolltype == ScrollType.Horizontal) {
 			iTween.MoveTo (MoveObj, iTween.Hash ("x", X, "time", AnimationTime, "islocal", true, "oncomplete", "ScrollEndAnimation", "oncompletetarget", this.gameObject));
 		} else {
 			iTween.MoveTo (MoveObj, iTween.Hash ("y", Y, "time", AnimationTime, "islocal", true, "oncomplete", "ScrollEndAnimation", "oncompletetarget", this.gameObject));

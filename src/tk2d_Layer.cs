@@ -18,8 +18,8 @@ public class tk2d_Layer : MonoBehaviour
 	/// </summary>
 	public void set_Layer(int Index)
 	{
-		int iCompare_Index = System.Convert.ToInt32 (LayerList_Data [Index]);
-		int iBasis_Index = System.Convert.ToInt32 (LayerList_Data [LayerIndex]);
+		int iCompare_Index = LayerList_Data [Index];
+		int iBasis_Index = LayerList_Data [LayerIndex];
 		// LayerIndex must hold the offset already applied, so update it only after reading the
 		// basis.
 		LayerIndex = Index;

@@ -204,7 +204,7 @@ namespace MyLibrary {
             // Only a null name returns early. The target must carry a GameButtonManager, because
             // its fields are written without a check.
             if (null == strFuncName) return;
-            GameButtonManager _gbManager = goTargetObj.GetComponent<GameButtonManager>() as GameButtonManager;
+            GameButtonManager _gbManager = goTargetObj.GetComponent<GameButtonManager>();
             _gbManager.functionName = strFuncName;
             _gbManager.strArgument = strArgument;
             _gbManager.intArgument = intArgument;
