@@ -3,7 +3,7 @@ using System.Collections;
 
 public class AdObjPosUp : MonoBehaviour
 {
-	public int iAdsNum = (int)1;
+	public int iAdsNum = 1;
 	
 	IEnumerator Start()
 	{
@@ -12,18 +12,18 @@ public class AdObjPosUp : MonoBehaviour
 		
 		if( false == AdsManager.instance.bBannerFit && 1.0f < AdsManager.instance.C_AdsDeviceInfo.fRatioCalc )
 		{
-			float fBannerDefaultHeight = (float)50;
+			float fBannerDefaultHeight = 50f;
 			float fOriginSize = fBannerDefaultHeight * AdsManager.instance.C_AdsDeviceInfo.fRatioCalc;
-			float fNowSize = (float)50;
+			float fNowSize = 50f;
 			float fDiffSize = fOriginSize - fNowSize;
 			// The same formula as AdObjPosDown, applied upward. With r = 1.5, (75 − 50) / 1.5 · 2
 			// ≈ 33.3.
-			float fDiffCalcSize = fDiffSize / AdsManager.instance.C_AdsDeviceInfo.fRatioCalc * ( float)2;
+			float fDiffCalcSize = fDiffSize / AdsManager.instance.C_AdsDeviceInfo.fRatioCalc * 2f;
 			
-			float fDownPos = (float)iAdsNum * fDiffCalcSize;
+			float fUpPos = iAdsNum * fDiffCalcSize;
 			base.gameObject.transform.localPosition = new Vector3(
 				base.gameObject.transform.localPosition.x
-				, base.gameObject.transform.localPosition.y + fDownPos
+				, base.gameObject.transform.localPosition.y + fUpPos
 				, base.gameObject.transform.localPosition.z);
 		}
 	}

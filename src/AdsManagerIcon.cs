@@ -119,7 +119,7 @@ public class AdsManagerIcon : MonoBehaviour
 		C_AdsDataIcon.gcNend.margin.left = C_AdsDataIcon.iMarginLeft;
 		C_AdsDataIcon.gcNend.margin.right = C_AdsDataIcon.iMarginRight;
 
-		int iAllOffsetX = 0, iAllOffestX2 = 0;
+		int iAllOffestX2 = 0;
 
 		if (C_AdsDataIcon.E_AdsPosW == enumAdsPosW.CENTER)
 		{

@@ -19,7 +19,6 @@ public class TopSceneController : GameManager {
 	}
 
 	protected override void Game_IStart(){
-		int EndingGyou = 0;
 		Debug.Log ("TopSceneController_Start");
 
 		CharaFaceChange (GameManager.enumSceneType.Top,1,1);

@@ -11,8 +11,7 @@ namespace MyLibrary_CSVLoad
     {
         public static string[,] CSVLoad(TextAsset CsvText ,bool DebugFlg =false)
         {
-            string[,] CSVText = SplitCsvGrid(CsvText.text); // string[,] csvに格納
-            return CSVText;
+            return SplitCsvGrid(CsvText.text); // string[,] csvに格納
         }
 
 
