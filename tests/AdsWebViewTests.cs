@@ -1,4 +1,4 @@
-// One test a job of the ads and the web view (jobs 14-20 of ../shared/jobs.md), through the game as example/ joins it.
+// Tests of the ads and the web view, through the game as example/ joins it.
 using System;
 using System.IO;
 using System.Linq;
@@ -11,7 +11,7 @@ using UnityEngine.Advertisements;
 using Xunit;
 using Object = UnityEngine.Object;
 
-public class AdsWebJobTests
+public class AdsWebViewTests
 {
 	static AdsDataClass.AdsDataBanner Banner(int n) { return AdsManager.instance.CArr_AdsBanner[n - 1].gcAdsBanner.C_AdsDataBanner; }
 	static AdsDataClass.AdsDataIcon Icon(int n) { return AdsManager.instance.CArr_AdsIcon[n - 1].gcAdsIcon.C_AdsDataIcon; }
@@ -62,7 +62,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job14_AdSettingsAreDownloadedCachedAndApplied()
+	public void AdSettingsAreDownloadedCachedAndApplied()
 	{
 		string dir = AdsFolder(3, 12);
 		Play.Start(settings: new GameSettings { AdsURL = "file://" + dir + "/" });
@@ -109,7 +109,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job15_BannersRotateByWeightAndShiftObjects()
+	public void BannersRotateByWeightAndShiftObjects()
 	{
 		Play.Start(settings: new GameSettings { Width = 720, Height = 1280 });
 		AdsDataClass.AdsDataBanner banner = Banner(1);
@@ -142,7 +142,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job16_IconsFollowCountScreenAndPriority()
+	public void IconsFollowCountScreenAndPriority()
 	{
 		Play.Start(settings: new GameSettings { Width = 680, Height = 1136 });
 		Assert.Equal(5, Icon(3).gcNend.icon.Length);
@@ -164,7 +164,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job17_InterstitialsCountWeighAndWait()
+	public void InterstitialsCountWeighAndWait()
 	{
 		Play.Start();
 		AdsManager ads = AdsManager.instance;
@@ -206,7 +206,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job18_VideoAdRewardsOnlyAFinishedView()
+	public void VideoAdRewardsOnlyAFinishedView()
 	{
 		Play.Start();
 		int mark = Play.Mark;
@@ -230,7 +230,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job19_OfferWallIsRegisteredAndShown()
+	public void OfferWallIsRegisteredAndShown()
 	{
 		Play.Start();
 		Assert.Contains("i-mobile register im-wall-spot", Engine.Log);
@@ -240,7 +240,7 @@ public class AdsWebJobTests
 	}
 
 	[Fact]
-	public void Job20_WebViewShowsGuidesFollowsLinksAndUnloads()
+	public void WebViewShowsGuidesFollowsLinksAndUnloads()
 	{
 		UniWebViewEdgeInsets none = null;
 		Assert.True(none == null && null != new UniWebViewEdgeInsets(0, 0, 0, 0));

@@ -1,12 +1,12 @@
-// Jobs 21-24 of ../shared/jobs.md: parts the engine calls on objects (Awake, Reset, Start, per-frame
-// updates, animation events and particle collisions), each through the stand-in engine calling them.
+// Parts the engine calls on objects (Awake, Reset, Start, per-frame updates, animation events and
+// particle collisions), each through the stand-in engine calling them.
 using System.Reflection;
 using MyLibrary;
 using MyLibrary_CSVLoad;
 using UnityEngine;
 using Xunit;
 
-public class PartJobTests
+public class ComponentTests
 {
 	static GameObject Sprites(string name)
 	{
@@ -21,7 +21,7 @@ public class PartJobTests
 	}
 
 	[Fact]
-	public void Job21_SpriteLayersAndColours()
+	public void SpriteLayersAndColours()
 	{
 		Play.Start();
 		tk2d_Layer layer = null;
@@ -50,7 +50,7 @@ public class PartJobTests
 	}
 
 	[Fact]
-	public void Job22_ParticlesRenderQueuesAndEventSounds()
+	public void ParticlesRenderQueuesAndEventSounds()
 	{
 		Play.Start();
 		GameObject fx = null, front = null, back = null, none = null;
@@ -103,7 +103,7 @@ public class PartJobTests
 	}
 
 	[Fact]
-	public void Job23_HelperLibraries()
+	public void HelperLibraries()
 	{
 		Assert.Equal(1.3, MyMethod.ToHalfAdjust(1.25, 1));
 		Assert.Equal(-1.3, MyMethod.ToHalfAdjust(-1.25, 1));
@@ -146,7 +146,7 @@ public class PartJobTests
 	}
 
 	[Fact]
-	public void Job24_UiTimeIgnoresTimeScaleAndTouchKeepsItsFields()
+	public void UiTimeIgnoresTimeScaleAndTouchKeepsItsFields()
 	{
 		Play.Start();
 		GameObject go = new GameObject("Anim");

@@ -1,10 +1,10 @@
-// One test a job of the screens (jobs 1-13 of ../shared/jobs.md), through the scenes of example/.
+// Tests of the screens, through the scenes of example/.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class GameJobTests
+public class ScreenTests
 {
 	static Dictionary<string, string> Save(params string[] pairs)
 	{
@@ -16,7 +16,7 @@ public class GameJobTests
 	static Transform Ending(int m, int child) { return Play.Obj("Ending" + m).transform.GetChild(child); }
 
 	[Fact]
-	public void Job01_TitleShowsCharactersAndStartsTheGame()
+	public void TitleShowsCharactersAndStartsTheGame()
 	{
 		Play.Start();
 		Assert.Equal("SceneTop", Play.Scene);
@@ -39,7 +39,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job02_CharacterSelectHighlightsTheChosenOneAndZooms()
+	public void CharacterSelectHighlightsTheChosenOneAndZooms()
 	{
 		Play.Start();
 		Play.Click("StartButton");
@@ -77,7 +77,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job03_AnswersMoveTheGaugeAndTheEndingIsSaved()
+	public void AnswersMoveTheGaugeAndTheEndingIsSaved()
 	{
 		Play.Start();
 		Play.ToFirstQuestion(2);
@@ -115,7 +115,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job04_EndingPageAfterPlayShowsTheNewEnding()
+	public void EndingPageAfterPlayShowsTheNewEnding()
 	{
 		Play.Start();
 		Play.PlayRound(2, 0);
@@ -138,7 +138,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job05_ResultsSlideThroughThreePages()
+	public void ResultsSlideThroughThreePages()
 	{
 		Play.Start();
 		Play.PlayRound(2, 0);
@@ -175,7 +175,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job06_GalleryListShowsLocksAndHeartsPerCharacter()
+	public void GalleryListShowsLocksAndHeartsPerCharacter()
 	{
 		Play.Start(Save("Gallery_Chara01", "120000"));
 		Play.Click("GalleryButton");
@@ -214,7 +214,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job07_GalleryPageFromTheListMarksTheEndingSeen()
+	public void GalleryPageFromTheListMarksTheEndingSeen()
 	{
 		Play.Start(Save("Gallery_Chara03", "100000", "Gallery_Special", "1"));
 		Play.Click("GalleryButton");
@@ -242,7 +242,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job08_UnlockNoticesOnTheTitle()
+	public void UnlockNoticesOnTheTitle()
 	{
 		Play.Start(Save("Gallery_Chara03", "000001"));
 		Assert.True(Play.Active("GallaryInfo(Clone)"));
@@ -264,7 +264,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job09_MessageBoxTypesPagesAndSendsItsMessage()
+	public void MessageBoxTypesPagesAndSendsItsMessage()
 	{
 		Play.Start(Save("Gallery_Special", "2"));
 		Play.Click("GalleryButton");
@@ -299,7 +299,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job10_ButtonsSendTheirFunctionUnlessTurnedOff()
+	public void ButtonsSendTheirFunctionUnlessTurnedOff()
 	{
 		Play.Start();
 		int mark = Play.Mark;
@@ -345,7 +345,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job11_SceneChangeFadesOutAndIn()
+	public void SceneChangeFadesOutAndIn()
 	{
 		Play.Start();
 		Play.Click("GalleryButton");
@@ -374,7 +374,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job12_SoundPlaysMusicAndEffects()
+	public void SoundPlaysMusicAndEffects()
 	{
 		Play.Start();
 		AudioManager audio = GC.C_AudioManager;
@@ -387,7 +387,7 @@ public class GameJobTests
 	}
 
 	[Fact]
-	public void Job13_ShareAndReviewOpenTheirAddresses()
+	public void ShareAndReviewOpenTheirAddresses()
 	{
 		Play.Start();
 		int mark = Play.Mark;
